@@ -64,4 +64,51 @@ namespace Microsoft.Office.Interop.Excel
         [DispId(0x9bd)]
         void ExportAsFixedFormat([In] Microsoft.Office.Interop.Excel.XlFixedFormatType Type, [Optional, In, MarshalAs(UnmanagedType.Struct)] object Filename, [Optional, In, MarshalAs(UnmanagedType.Struct)] object Quality, [Optional, In, MarshalAs(UnmanagedType.Struct)] object IncludeDocProperties, [Optional, In, MarshalAs(UnmanagedType.Struct)] object IgnorePrintAreas, [Optional, In, MarshalAs(UnmanagedType.Struct)] object From, [Optional, In, MarshalAs(UnmanagedType.Struct)] object To, [Optional, In, MarshalAs(UnmanagedType.Struct)] object OpenAfterPublish, [Optional, In, MarshalAs(UnmanagedType.Struct)] object FixedFormatExtClassPtr);
     }
+    /// <summary>
+    /// The Excel application object, carrying only the members this tool calls; the bool
+    /// properties take a locale id like Saved.
+    /// </summary>
+    [ComImport, Guid("000208D5-0000-0000-C000-000000000046"), TypeIdentifier]
+    public interface Application
+    {
+        Microsoft.Office.Interop.Excel.Workbooks Workbooks
+        {
+            [DispId(0x23c)]
+            [return: MarshalAs(UnmanagedType.Interface)]
+            get;
+        }
+        bool DisplayAlerts
+        {
+            [LCIDConversion(0), DispId(0x157)]
+            get;
+            [LCIDConversion(0), DispId(0x157)]
+            [param: In]
+            set;
+        }
+        [DispId(0x12e)]
+        void Quit();
+        bool ScreenUpdating
+        {
+            [LCIDConversion(0), DispId(0x17e)]
+            get;
+            [LCIDConversion(0), DispId(0x17e)]
+            [param: In]
+            set;
+        }
+        bool Visible
+        {
+            [LCIDConversion(0), DispId(0x22e)]
+            get;
+            [LCIDConversion(0), DispId(0x22e)]
+            [param: In]
+            set;
+        }
+    }
+    /// <summary>
+    /// What Workbooks.Open returns; it shares the IID of _Workbook and carries its members.
+    /// </summary>
+    [ComImport, Guid("000208DA-0000-0000-C000-000000000046"), TypeIdentifier]
+    public interface Workbook : _Workbook
+    {
+    }
 }
