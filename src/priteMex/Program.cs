@@ -32,7 +32,7 @@ namespace priteMex
 
             // Every optional argument except the file name is Missing, so Excel applies its own
             // defaults.
-            Microsoft.Office.Interop.Excel.Workbook workbook = excelApp.Workbooks.Open(inputpath, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, System.Reflection.Missing.Value);
+            Microsoft.Office.Interop.Excel.Workbook workbook = excelApp.Workbooks.Open(inputpath, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing);
 
             object outputFile = outputpath;
             ((Microsoft.Office.Interop.Excel._Workbook)workbook).ExportAsFixedFormat(Microsoft.Office.Interop.Excel.XlFixedFormatType.xlTypePDF, outputFile, missing, missing, missing, missing, missing, missing, missing);
