@@ -35,12 +35,12 @@ namespace priteMex
             Microsoft.Office.Interop.Excel.Workbook workbook = excelApp.Workbooks.Open(inputpath, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing);
 
             object outputFile = outputpath;
-            ((Microsoft.Office.Interop.Excel._Workbook)workbook).ExportAsFixedFormat(Microsoft.Office.Interop.Excel.XlFixedFormatType.xlTypePDF, outputFile, missing, missing, missing, missing, missing, missing, missing);
+            workbook.ExportAsFixedFormat(Microsoft.Office.Interop.Excel.XlFixedFormatType.xlTypePDF, outputFile, missing, missing, missing, missing, missing, missing, missing);
 
             // Marking the workbook as saved means closing it cannot ask to save changes.
             workbook.Saved = true;
             object saveAction = Microsoft.Office.Interop.Excel.XlSaveAction.xlDoNotSaveChanges;
-            ((Microsoft.Office.Interop.Excel._Workbook)workbook).Close(saveAction, missing, missing);
+            workbook.Close(saveAction, missing, missing);
             workbook = null;
             // Without Quit the hidden Excel process would stay running after the tool exits.
             excelApp.Quit();
