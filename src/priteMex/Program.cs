@@ -34,13 +34,11 @@ namespace priteMex
             // defaults.
             Microsoft.Office.Interop.Excel.Workbook workbook = excelApp.Workbooks.Open(inputpath, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing, missing);
 
-            object outputFile = outputpath;
-            workbook.ExportAsFixedFormat(Microsoft.Office.Interop.Excel.XlFixedFormatType.xlTypePDF, outputFile, missing, missing, missing, missing, missing, missing, missing);
+            workbook.ExportAsFixedFormat(Microsoft.Office.Interop.Excel.XlFixedFormatType.xlTypePDF, outputpath, missing, missing, missing, missing, missing, missing, missing);
 
             // Marking the workbook as saved means closing it cannot ask to save changes.
             workbook.Saved = true;
-            object saveAction = Microsoft.Office.Interop.Excel.XlSaveAction.xlDoNotSaveChanges;
-            workbook.Close(saveAction, missing, missing);
+            workbook.Close(Microsoft.Office.Interop.Excel.XlSaveAction.xlDoNotSaveChanges, missing, missing);
             workbook = null;
             // Without Quit the hidden Excel process would stay running after the tool exits.
             excelApp.Quit();
